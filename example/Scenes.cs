@@ -11,6 +11,8 @@ public static class Scenes
     public static void Register()
     {
         Engine.Register("01-Intro", Intro);
+        Engine.Register("02-Track", Track);
+        Engine.Register("03-Airport", Airport);
     }
 
     /// <summary>The one helper: an object at a local position, with components set up by the callback.</summary>
@@ -52,6 +54,21 @@ public static class Scenes
         return Make(name).Add<Camera>(c => c.transform.position = new Vector3(x, y, -10));
     }
 
+    /// <summary>The walking player: Move and Interact bound, an Interactor and a trigger box.</summary>
+    static PlayerController Player(float x, float y)
+    {
+        GameObject go = Make("Player", x, y).Sprite("player").Box(1, 1);
+        go.Add<Animator>().Starts("Idle").When("PassOut", true, "PassedOut").After("PassedOut", 2f, "PlayerPassedOut");
+        PlayerController player = go.Add<PlayerController>();
+        go.Add<PlayerInput>().Bind("Move", player.Move).Bind("Interact", go.Add<Interactor>().Interact);
+        return player;
+    }
+
+    static DoorSceneTrigger Door(string name, float x, float y, SceneName to, FadeSceneManager fade, Transform parent = null)
+    {
+        return Make(name, x, y, parent).Sprite("door").Box(1, 2).Add<DoorSceneTrigger>(d => { d.nextScene = to; d.fadeSceneManager = fade; });
+    }
+
     static void Intro()
     {
         Camera();
@@ -76,5 +93,101 @@ public static class Scenes
             m.fadeSceneManager = fade;
         });
         select.gameObject.Add<PlayerInput>().Bind("Move", select.ChoosePlayer).Bind("Interact", select.LockPlayer);
+    }
+
+    static void Track()
+    {
+        GameObject mainCamera = Camera().gameObject;
+        GameObject zoomCamera = Camera("ZoomCamera", 9, 1).gameObject;
+        zoomCamera.SetActive(false);
+        TrackSceneManager manager = Make("TrackSceneManager").Add<TrackSceneManager>(m =>
+        {
+            m.Coach = Make("Coach", -3, 1).Sprite("coach");
+            m.Coach.Add<Animator>().Starts("Idle").When("OnMark", true, "OnMark");
+            m.SpeechBubble = Make("SpeechBubble", -3, 3).Sprite("controls_bubble");
+            m.FinishBanner = Make("FinishBanner", 20, 3).Sprite("finish_banner");
+            m.RaceTimer = 15;
+        });
+        AudioSource Audio(string name) => Make(name).Add<AudioSource>();
+        Make("TrackSceneAudio").Add<TrackSceneAudioController>(a =>
+        {
+            a.trackSceneManager = manager;
+            a.raceMusicSource = Audio("RaceMusic");
+            a.cheerSource = Audio("Cheer");
+            a.crowdSource = Audio("Crowd");
+            a.whistleSource = Audio("Whistle");
+        });
+        Make("FinishLine", 20).Box(0.5f, 4).Add<TrackEndController>(e => e.trackSceneManager = manager);
+        NPCScript Npc(string name, float y) => Make(name, 0, y).Sprite("npc_runner").Add<NPCScript>(n =>
+        {
+            n.trackSceneManager = manager;
+            n.gameObject.Add<Animator>().Starts("Idle").When("OnMark", true, "OnMark").When("IsRunning", true, "Run");
+        });
+        Make("NPCManager").Add<NPCManager>(m => { m.trackSceneManager = manager; m.npcs = new[] { Npc("NPC1", 1), Npc("NPC2", -1) }; });
+
+        GameObject recruiters = Make("Recruiters", 9);
+        recruiters.Add<AudioSource>();
+        recruiters.Add<AudioFadeOut>();
+        RecruiterCutsceneManager cutscene = recruiters.Add<RecruiterCutsceneManager>(r =>
+        {
+            r.leftRecruiterAnimator = Make("LeftRecruiter", -1, 0, recruiters.transform).Sprite("left_recruiter").Add<Animator>()
+                .Starts("Idle").When("startL_anim", true, "Recruiting");
+            r.iconBubbleAnimator = Make("IconBubble", 0, 2, recruiters.transform).Add<Animator>().Starts("Hidden").When("startRecruiting", true, "Shown");
+        });
+        GameObject right = Make("RightRecruiter", 1, 0, recruiters.transform).Sprite("right_recruiter");
+        right.Add<RightRecruiter>(r =>
+        {
+            r.recruiterCutsceneManager = cutscene;
+            r.leftRecuiterAnimator = cutscene.leftRecruiterAnimator;
+            r.mainCamera = mainCamera;
+            r.zoomRCamera = zoomCamera;
+        });
+        cutscene.rightRecruiterAnimator = right.Add<Animator>().Starts("Idle").When("startRecruiting", true, "Recruiting")
+            .After("Recruiting", 0.5f, "PlayLRecruiter").After("Recruiting", 1f, "ZoomRecruiterR")
+            .After("Recruiting", 1.5f, "PlayRecruiterAudio").After("Recruiting", 3f, "MainCameraActive");
+
+        FadeSceneManager fade = Fade();
+        ClipboardCutsceneManager clipboard = Make("Clipboard").Add<ClipboardCutsceneManager>(c => { c.fadeSceneManager = fade; c.nextScene = SceneName.Airport; });
+        foreach (string part in new[] { "ClipboardPaper", "ClipboardPen" })
+            Make(part, 0, 0, clipboard.transform).Sprite(part.ToLower()).SetActive(false);
+
+        GameObject runner = Make("Runner").Sprite("runner").Box(1, 1);
+        runner.Add<Rigidbody2D>(r => { r.mass = 2; r.drag = 1; });
+        runner.Add<Interactor>();
+        runner.Add<Animator>().Starts("Idle").When("IsListening", true, "Listening").When("OnMark", true, "OnMark").When("IsRunning", true, "Run")
+            .After("Listening", 4f, "ShowClipboard");
+        TrackPlayerController player = runner.Add<TrackPlayerController>(p => { p.trackSceneManager = manager; p.recruiterManager = cutscene; p.clipboardManager = clipboard; });
+        runner.Add<PlayerInput>().Bind("Interact", player.Interact);
+    }
+
+    static void Airport()
+    {
+        RoomTransition rooms = Make("RoomTransition").Add<RoomTransition>(r =>
+        {
+            r.mainCamera = Camera().gameObject;
+            r.playerController = Player(0, 0);
+            r.northRoomPos = new Vector3(0, 12, 0);
+            r.eastRoomPos = new Vector3(20, 0, 0);
+            r.southRoomPos = new Vector3(0, -12, 0);
+            r.westRoomPos = new Vector3(-20, 0, 0);
+        });
+        RoomLayout Room(string name) => Make(name).Sprite(name.ToLower() + "_background").Add<RoomLayout>(r => rooms.allRooms.Add(r));
+        RoomLayout terminal = rooms.startingRoom = Room("Terminal"), gates = Room("Gates"), baggage = Room("Baggage");
+        terminal.eastRoom = gates;
+        gates.westRoom = terminal;
+        terminal.northRoom = baggage;
+        baggage.southRoom = terminal;
+        TransitionDoor Door(RoomLayout room, RoomLayout.Direction direction, float x, float y) =>
+            Make(room.name + direction + "Door", x, y, room.transform).Sprite("door").Box(1, 1).Add<TransitionDoor>(d =>
+            {
+                d.direction = direction;
+                d.roomTransitionManager = rooms;
+                d.exitOffset = new Vector3(x, y, 0) * (2f / Math.Max(Math.Abs(x), Math.Abs(y)));
+            });
+        (TransitionDoor east, TransitionDoor west) = (Door(terminal, RoomLayout.Direction.East, 7, 0), Door(gates, RoomLayout.Direction.West, -7, 0));
+        (east.destination, west.destination) = (west, east);
+        (TransitionDoor north, TransitionDoor south) = (Door(terminal, RoomLayout.Direction.North, 0, 4), Door(baggage, RoomLayout.Direction.South, 0, -4));
+        (north.destination, south.destination) = (south, north);
+        Scenes.Door("StreetDoor", 7, 0, SceneName.Street, Fade(), gates.transform);
     }
 }

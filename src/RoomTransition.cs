@@ -87,7 +87,9 @@ public class RoomTransition : MonoBehaviour
         // both the current state of the camera and then slide it in the correct direction based upon the co-ords provided.
         Vector3 initialCameraPosition = mainCamera.transform.position;
         Vector3 initialPlayerPosition = playerController.transform.position;
-        Vector3 destinationWorldSpace = destination.gameObject.transform.position;
+        // SwitchRooms below puts the destination room at the origin, so there the door's world
+        // position is its local one. Its position now is still in the old neighbour slot.
+        Vector3 destinationWorldSpace = destination.gameObject.transform.localPosition;
 
         // We can modify our new room and change our player position to appear at the correct position based upon our relative offset.
         // We're using the direction to determine whether we should apply the newly acquired destination offset or not.

@@ -22,6 +22,8 @@ static class Game
 
     public static GameManager State => GameManager.Instance;
 
+    public static float Time => UnityEngine.Time.time;
+
     public static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();

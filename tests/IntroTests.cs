@@ -23,5 +23,6 @@ public class IntroTests
         Game.Run("interact", "wait 1.5");
         Assert.Equal(GameManager.PlayerCharacterSelection.Male, Game.State.playerCharacterSelection);
         Assert.Equal(DischargedGameScenes.SceneName.Intro, Game.State.lastPlayerLocation);
+        Assert.Equal("02-Track", Game.Scene);
     }
 }

@@ -45,7 +45,7 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Destroys every object, kept ones too, for a fresh start.</summary>
+        /// <summary>Destroys every object, kept ones too, and sets the clock back, for a fresh start.</summary>
         public static void Reset()
         {
             foreach (GameObject o in objects.ToList())
@@ -53,6 +53,8 @@ namespace UnityEngine
             invokes.Clear();
             contacts.Clear();
             pendingScene = null;
+            frame = 0;
+            time = 0;
         }
 
         public static void Load(string sceneName)
