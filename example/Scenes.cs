@@ -1,6 +1,7 @@
 // The host's part of the game: each scene's objects, as its scene file would hold them, with the
 // animation events that its animators carry. Sprites are blank placeholders named after their art.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
@@ -13,6 +14,9 @@ public static class Scenes
         Engine.Register("01-Intro", Intro);
         Engine.Register("02-Track", Track);
         Engine.Register("03-Airport", Airport);
+        Engine.Register("04-Street", Street);
+        Engine.Register("05-Bar", Bar);
+        Engine.Register("06-DrinkingGame", DrinkingGame);
     }
 
     /// <summary>The one helper: an object at a local position, with components set up by the callback.</summary>
@@ -121,7 +125,7 @@ public static class Scenes
         NPCScript Npc(string name, float y) => Make(name, 0, y).Sprite("npc_runner").Add<NPCScript>(n =>
         {
             n.trackSceneManager = manager;
-            n.gameObject.Add<Animator>().Starts("Idle").When("OnMark", true, "OnMark").When("IsRunning", true, "Run");
+            n.gameObject.Add<Animator>().Starts("Idle").When("OnMark", true, "OnMark", "Idle").When("IsRunning", true, "Run", "OnMark");
         });
         Make("NPCManager").Add<NPCManager>(m => { m.trackSceneManager = manager; m.npcs = new[] { Npc("NPC1", 1), Npc("NPC2", -1) }; });
 
@@ -154,7 +158,7 @@ public static class Scenes
         GameObject runner = Make("Runner").Sprite("runner").Box(1, 1);
         runner.Add<Rigidbody2D>(r => { r.mass = 2; r.drag = 1; });
         runner.Add<Interactor>();
-        runner.Add<Animator>().Starts("Idle").When("IsListening", true, "Listening").When("OnMark", true, "OnMark").When("IsRunning", true, "Run")
+        runner.Add<Animator>().Starts("Idle").When("IsListening", true, "Listening").When("OnMark", true, "OnMark", "Idle").When("IsRunning", true, "Run", "OnMark")
             .After("Listening", 4f, "ShowClipboard");
         TrackPlayerController player = runner.Add<TrackPlayerController>(p => { p.trackSceneManager = manager; p.recruiterManager = cutscene; p.clipboardManager = clipboard; });
         runner.Add<PlayerInput>().Bind("Interact", player.Interact);
@@ -189,5 +193,122 @@ public static class Scenes
         (TransitionDoor north, TransitionDoor south) = (Door(terminal, RoomLayout.Direction.North, 0, 4), Door(baggage, RoomLayout.Direction.South, 0, -4));
         (north.destination, south.destination) = (south, north);
         Scenes.Door("StreetDoor", 7, 0, SceneName.Street, Fade(), gates.transform);
+    }
+
+    static void Street()
+    {
+        PlayerController player = Player(0, 0);
+        CameraFollow follow = Camera().gameObject.Add<CameraFollow>(c => c.target = player.transform);
+        Transform Exit(string name, float x) => Make(name, x).transform;
+        Make("StreetSpawnPosition").Add<StreetSpawnPositionController>(s =>
+        {
+            s.cameraFollow = follow;
+            s.player = player.transform;
+            (s.ExitAirportPosition, s.ExitBarPosition, s.ExitVAPosition) = (Exit("ExitAirport", -3), Exit("ExitBar", 6), Exit("ExitVA", 12));
+            (s.ExitUniversityPosition, s.ExitArcadePosition) = (Exit("ExitUniversity", 18), Exit("ExitArcade", 24));
+        });
+        FadeSceneManager fade = Fade();
+        StreetSceneController street = Make("StreetSceneController").Add<StreetSceneController>(s =>
+        {
+            s.FroggerLevel = Make("FroggerLevel", -12).Sprite("frogger_level");
+            s.FroggerLevel.SetActive(false);
+            s.BarDoor = Door("BarDoor", 4, 0, SceneName.Bar, fade).gameObject;
+            s.VADoor = Door("VADoor", 10, 0, SceneName.VA, fade).gameObject;
+            s.UniversityDoor = Door("UniversityDoor", 16, 0, SceneName.University, fade).gameObject;
+            s.ArcadeDoor = Door("ArcadeDoor", 22, 0, SceneName.Arcade, fade).gameObject;
+        });
+        GameObject cop = Make("Cop", -6).Sprite("cop").Box(1, 2);
+        street.cop = cop.Add<Animator>().Starts("Idle").When("ShouldReact", true, "React", "Idle").When("ShouldReact", false, "Idle", "React")
+            .When("FadeoutTrigger", true, "FadeOut").After("FadeOut", 1.5f, "CopLeft");
+        cop.Add<CopManager>(c => { c.streetSceneController = street; c.playerController = player; });
+
+        ObjectPool Pool(string cloud) => Make(cloud + "Pool").Add<ObjectPool>(p =>
+        {
+            p.poolSize = 2;
+            p.prefab = Engine.Prefab(Make(cloud).Sprite(cloud.ToLower()));
+            p.prefab.Add<CloudScript>();
+        });
+        Make("CloudManager").Add<CloudManager>(c =>
+        {
+            c.CloudSpawnPosition = Make("CloudSpawnPosition", 0, 6).transform;
+            (c.smallPool, c.mediumPool, c.largePool) = (Pool("SmallCloud"), Pool("MediumCloud"), Pool("LargeCloud"));
+        });
+    }
+
+    /// <summary>The friend prefab of the bar and the drinking game: the body relays its pass-out event, the bubble invites.</summary>
+    static GameObject Friend(string name)
+    {
+        GameObject friend = Make(name).Sprite(name.ToLower()).Box(1, 2);
+        BarFriendScript script = friend.Add<BarFriendScript>();
+        GameObject body = Make("Body", 0, 0, friend.transform);
+        body.Add<BarFriendAnimationEvents>(e => e.barFriendScript = script);
+        script.bodyAnimators = new[] { body.Add<Animator>().Starts("Idle").When("FriendDrinking", true, "Drinking")
+            .When("FriendPassedOut", true, "PassedOut").After("PassedOut", 2f, "FriendPassedOut") };
+        GameObject bubble = Make("FriendSpeechBubble", 0, 2, friend.transform);
+        bubble.Add<LoadScene>(l => l.sceneToLoad = SceneName.DrinkingGame);
+        script.speechAnimator = bubble.Add<Animator>().Starts("Hidden").When("StartFriendIcons", true, "Icons").After("Icons", 3f, "LoadGameScene");
+        return Engine.Prefab(friend);
+    }
+
+    static void Bar()
+    {
+        Camera();
+        PlayerController player = Player(0, 0);
+        Make("InvitationBubble", 0, 1.5f, player.transform).Sprite("invitation_bubble", false).Add<HintBubbleController>();
+        GameObject managerObject = Make("BarSceneManager");
+        FadeSceneManager fade = Fade(managerObject);
+        managerObject.Add<LoadScene>(l => { l.fadeSceneManager = fade; l.sceneToLoad = SceneName.DrinkingGame; });
+        BarSceneManager manager = managerObject.Add<BarSceneManager>(m =>
+        {
+            m.playerController = player;
+            m.barExitDoor = Door("ExitDoor", -11, 0, SceneName.Street, fade);
+            (m.maleFriendPrefab, m.femaleFriendPrefab) = (Friend("MaleFriend"), Friend("FemaleFriend"));
+            m.friendParent = Make("FriendParent", 6).transform;
+            m.enterBarPosition = Make("EnterBar", -8).transform;
+            m.exitDrinkingGamePosition = Make("ExitDrinkingGame", 4).transform;
+        });
+        GameObject vet = Make("Vet", -1).Sprite("vet").Box(1, 2);
+        vet.Add<Animator>().Starts("Idle").When("isDrinking", true, "Drinking").When("isDrinking", false, "Idle")
+            .After("Drinking", 2f, "PlayVetSpeechBubble").After("Drinking", 5f, "SendVetHome");
+        Animator speech = Make("VetSpeechBubble", 0, 2, vet.transform).Add<Animator>().Starts("Hidden")
+            .When("isTalking", true, "Talking", "Hidden").When("startVetIcons", true, "Icons").When("isTalking", false, "Hidden");
+        vet.Add<BarVetController>(v => { v.barSceneManager = manager; v.playerController = player; v.vetSpeechAnimator = speech; });
+        vet.Add<BarVetHintController>(h => { h.playerController = player; h.timeToWaitToShowPlayerHint = 3; });
+
+        GameObject tv = Make("TV", -8, 3).Sprite("tv").Box(2, 2);
+        ObjectPool icons = Make("TVIconPool").Add<ObjectPool>(p =>
+        {
+            p.poolSize = 5;
+            p.prefab = Engine.Prefab(Make("TVIcon").Sprite("tv_icon"));
+            p.prefab.Add<IconBehavior>(i => i.sprites = new[] { new Sprite("medal_icon"), new Sprite("flag_icon"), new Sprite("helmet_icon") });
+        });
+        tv.Add<TVController>(t => { t.iconSpawner = Make("IconSpawner", 0, 0, tv.transform); t.iconMoveTarget = Make("IconTarget", 0, 3, tv.transform); t.tvIconPool = icons; });
+    }
+
+    static void DrinkingGame()
+    {
+        Camera();
+        GameObject managerObject = Make("DrinkingGameSceneManager");
+        FadeSceneManager fade = Fade(managerObject);
+        managerObject.Add<LoadScene>(l => { l.fadeSceneManager = fade; l.sceneToLoad = SceneName.Bar; });
+        DrinkingGameSceneManager manager = managerObject.Add<DrinkingGameSceneManager>(m =>
+        {
+            m.hintThoughtBubbleAnimator = Make("HintThoughtBubble", -2, 3).Add<Animator>().Starts("Hidden").When("FlashDownArrow", true, "Flash");
+            m.bottlesOnTable = Enumerable.Range(1, 6).Select(i => Make("TableBottle" + i, i * 0.5f, -1).Sprite("bottle")).ToArray();
+            m.timeToWin = 3;
+            (m.maleFriendPrefab, m.femaleFriendPrefab) = (Friend("MaleFriend"), Friend("FemaleFriend"));
+            m.friendParent = Make("FriendParent", 3).transform;
+        });
+        GameObject player = Make("DrinkingPlayer", -3).Sprite("player_drinking");
+        player.Add<Animator>().Starts("Idle").When("Drink", true, "Drinking").When("HeadDown", true, "HeadDown").When("BackToIdle", true, "Idle");
+        GameObject bottle = Make("HeldBottle", 0.5f, 0.5f, player.transform).Sprite("held_bottle");
+        DrinkingGamePlayerController controller = manager.drinkingGamePlayerController = player.Add<DrinkingGamePlayerController>(p =>
+        {
+            p.drinkingGameSceneManager = manager;
+            p.heldBottleTransform = bottle.transform;
+            p.targetAngle = 90;
+            p.heldBottleAnimator = bottle.Add<Animator>().Starts("Full").When("DrinkBottle", true, "Drinking").When("ResetBottle", true, "Full");
+        });
+        player.Add<PlayerInput>().Bind("Interact", controller.Interact);
     }
 }

@@ -59,7 +59,7 @@ public class TVController : MonoBehaviour, IInteractable
 
     public bool Interact(Interactor interactor)
     {
-        coroutineRef = StartCoroutine(SpawnIcons());
+        StartIconSpawning();
         return true;
     }
 

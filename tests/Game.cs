@@ -7,6 +7,8 @@ using Xunit;
 /// <summary>Runs a job as the example does: its scenes, the stand-in's frames and typed commands.</summary>
 static class Game
 {
+    public static void Start(System.Collections.Generic.IEnumerable<string> args) => Start(args.ToArray());
+
     public static void Start(params string[] args)
     {
         Engine.printing = false;

@@ -12,7 +12,7 @@ namespace UnityEngine
         public string state, startState;
         Dictionary<string, object> values = new Dictionary<string, object>();
         List<string> triggers = new List<string>();
-        List<(string parameter, object value, string state)> transitions = new List<(string, object, string)>();
+        List<(string parameter, object value, string state, string from)> transitions = new List<(string, object, string, string)>();
         List<(string state, float time, string message)> events = new List<(string, float, string)>();
         List<(string message, double due)> pending = new List<(string, double)>();
 
@@ -23,10 +23,10 @@ namespace UnityEngine
             return this;
         }
 
-        /// <summary>Host: when the parameter has the value (a trigger: is set), the animator enters the state.</summary>
-        public Animator When(string parameter, object value, string toState)
+        /// <summary>Host: when the parameter has the value (a trigger: is set), the animator enters the state, from any state or the one given.</summary>
+        public Animator When(string parameter, object value, string toState, string fromState = null)
         {
-            transitions.Add((parameter, value, toState));
+            transitions.Add((parameter, value, toState, fromState));
             return this;
         }
 
@@ -65,7 +65,7 @@ namespace UnityEngine
             foreach (var t in transitions)
             {
                 values.TryGetValue(t.parameter, out object value);
-                if (t.state == state || !(value ?? (t.value is bool ? false : 0)).Equals(t.value))
+                if (t.state == state || (t.from != null && t.from != state) || !(value ?? (t.value is bool ? false : 0)).Equals(t.value))
                     continue;
                 if (triggers.Contains(t.parameter))
                     values[t.parameter] = false;
