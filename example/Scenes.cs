@@ -17,6 +17,7 @@ public static class Scenes
         Engine.Register("04-Street", Street);
         Engine.Register("05-Bar", Bar);
         Engine.Register("06-DrinkingGame", DrinkingGame);
+        Engine.Register("08-VA", VA);
     }
 
     /// <summary>The one helper: an object at a local position, with components set up by the callback.</summary>
@@ -310,5 +311,42 @@ public static class Scenes
             p.heldBottleAnimator = bottle.Add<Animator>().Starts("Full").When("DrinkBottle", true, "Drinking").When("ResetBottle", true, "Full");
         });
         player.Add<PlayerInput>().Bind("Interact", controller.Interact);
+    }
+
+    static void VA()
+    {
+        Camera();
+        GameObject managerObject = Make("BossRoundManagerVA");
+        BossRoundManagerVA manager = managerObject.Add<BossRoundManagerVA>(m => m.instructionsDelaySeconds = 1);
+        manager.BossCabinet = managerObject.Add<Animator>().Starts("Open").When("LevelDone", true, "Closing").After("Closing", 1f, "EnablePlayerMovement");
+        Animator Order(string item, string has, float x) => Make(item + "Order", x, 4).Sprite(item.ToLower() + "_order").Add<Animator>().Starts("Blank")
+            .When("DisplayOrders", true, "Displaying", "Blank").When(has, true, "Marked", "Displaying").When("OrdersCompleted", true, "Completed");
+        manager.SignatureAnimator = Order("Signature", "HasSignature", -2).After("Displaying", 1.5f, "FinishedDisplayingOrders").After("Completed", 1f, "CloseCabinet");
+        manager.StampAnimator = Order("Stamp", "HasStamp", 0);
+        manager.FolderAnimator = Order("Folder", "HasFolder", 2).After("Marked", 1f, "HasAllItems");
+        manager.SpeechBubble = Make("BossSpeechBubble", 0, 2.5f).Add<Animator>().Starts("Hidden").When("ShowSpeechBubble", true, "Shown")
+            .When("ShowSpeechBubble", false, "Hidden").After("Shown", 3f, "FinishedInstructions");
+        foreach (Animator events in new[] { manager.SignatureAnimator, manager.FolderAnimator, manager.SpeechBubble })
+            events.gameObject.Add<AnimationController>(a => a.BossScript = manager);
+        GameObject boss = Make("Boss").Sprite("boss").Box(1, 2);
+        manager.BossSpeaking = boss.Add<Animator>().Starts("Idle").When("isSpeaking", true, "Speaking").When("isSpeaking", false, "Idle");
+        boss.Add<BossVA>();
+        foreach (float x in new[] { -9f, -6f, 6f, 9f })
+            manager.workers.Add(Make("Worker" + x, x).Sprite("worker_item").Box(1, 2).Add<WorkerVA>(w =>
+                (w.SignatureSprite, w.StampSprite, w.FolderSprite) = (new Sprite("signature"), new Sprite("stamp"), new Sprite("folder"))));
+
+        PlayerController player = manager.Player = Player(-3, 0);
+        GameObject circle = Make("ItemCircle", 1, 1, player.transform);
+        circle.Add<SpriteRenderer>();
+        circle.Add<Animator>().Starts("Hidden").When("Hidden", false, "Shown", "Hidden").When("Hidden", true, "Hidden", "Shown")
+            .When("Dissolve", true, "Dissolve").When("Hidden", true, "Hidden", "Dissolve").After("Dissolve", 1f, "StartNewRound");
+        manager.PlayerInventory = circle.Add<PlayerInventoryVA>(i =>
+        {
+            (i.bossRoundManager, i.playerController) = (manager, player);
+            (i.SignatureUI, i.StampUI, i.FolderUI, i.FormUI) = (new Sprite("signature"), new Sprite("stamp"), new Sprite("folder"), new Sprite("form"));
+        });
+        circle.Add<InventoryAnimation>(a => a.Player = manager.PlayerInventory);
+        FadeSceneManager fade = Fade();
+        Make("VAExit", -13).Sprite("door").Box(1, 2).Add<VAExit>(e => (e.playerController, e.nextScene, e.fadeSceneManager) = (player, SceneName.Street, fade));
     }
 }
