@@ -20,8 +20,8 @@ public static class Scenes
         Engine.Register("08-VA", VA);
     }
 
-    /// <summary>The one helper: an object at a local position, with components set up by the callback.</summary>
-    public static GameObject Make(string name, float x = 0, float y = 0, Transform parent = null)
+    /// <summary>An object at a local position under its parent; Add, Sprite and Box put components on it.</summary>
+    static GameObject Make(string name, float x = 0, float y = 0, Transform parent = null)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent, false);

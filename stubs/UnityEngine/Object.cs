@@ -21,21 +21,10 @@ namespace UnityEngine
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static void Destroy(Object obj)
-        {
-            if (obj is GameObject go)
-                go.DestroyTree();
-            else if (obj is Component c && !c.destroyed)
-            {
-                c.gameObject.components.Remove(c);
-                c.Stopped();
-                c.destroyed = true;
-            }
-        }
+        public static void Destroy(GameObject obj) => obj.DestroyTree();
 
-        public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+        public static void DontDestroyOnLoad(GameObject target) => target.kept = true;
 
-        public static GameObject Instantiate(GameObject original) => Instantiate(original, null, true);
         public static GameObject Instantiate(GameObject original, Transform parent) => Instantiate(original, parent, false);
 
         /// <summary>
@@ -88,7 +77,7 @@ namespace UnityEngine
             {
                 case Object o:
                     return map.TryGetValue(o, out Object copy) ? copy : o;
-                case Array a when !a.GetType().GetElementType().IsValueType:
+                case Array a:
                     var array = (Array)a.Clone();
                     for (int i = 0; i < array.Length; i++)
                         array.SetValue(Remap(array.GetValue(i), map), i);
