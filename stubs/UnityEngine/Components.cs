@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public bool keepAnimatorControllerStateOnDisable;
-        public string state, startState;
+        string state, startState;
         Dictionary<string, object> values = new Dictionary<string, object>();
         List<string> triggers = new List<string>();
         List<(string parameter, object value, string state, string from)> transitions = new List<(string, object, string, string)>();
