@@ -155,7 +155,10 @@ namespace UnityEngine
             foreach (GameObject o in Tree().ToList())
             {
                 foreach (Component c in o.components)
+                {
                     c.Stopped();
+                    c.destroyed = true;
+                }
                 o.destroyed = true;
                 Engine.objects.Remove(o);
             }
