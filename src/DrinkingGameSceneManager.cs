@@ -50,7 +50,7 @@ public class DrinkingGameSceneManager : MonoBehaviour
             if (drinkingGamePlayerController.ArmInWinRange())
             {
                 timeInWinCondition += Time.deltaTime;
-                if (timeInWinCondition > timeToWin)
+                if (gameInProgress && timeInWinCondition > timeToWin)
                     StartCoroutine(TriggerDrinkingGameFinish(true));
             }
             else
@@ -74,8 +74,8 @@ public class DrinkingGameSceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// gameInProgress is cleared first so TakeDrink does not start another round. On a win the arm
-    /// is lowered before the scene loads.
+    /// gameInProgress is cleared first so TakeDrink does not start another round, nor Update another
+    /// finish. On a win the arm is lowered before the scene loads.
     /// </summary>
     private IEnumerator TriggerDrinkingGameFinish(bool playerWon)
     {

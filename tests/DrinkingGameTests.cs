@@ -15,11 +15,16 @@ public class DrinkingGameTests
         Game.Start("DrinkingGame", "playerCharacterSelection=Female");
         Game.Run("wait 0.1");
         Assert.NotNull(GameObject.Find("FemaleFriend(Clone)"));
-        for (int i = 0; i < 40; i++)
-            Game.Run("interact", "wait 0.1");
+        float highestAfterWin = 0;
+        for (int frame = 0; Game.Scene == "06-DrinkingGame"; frame++)
+        {
+            if (Game.State.HasBeatDrinkingGame)
+                highestAfterWin = Math.Max(highestAfterWin, Arm);
+            Game.Run(frame % 5 == 0 ? "interact" : "", "wait 0.02");
+        }
         Assert.True(Game.State.HasPlayedDrinkingGame);
         Assert.True(Game.State.HasBeatDrinkingGame);
-        Game.Run("wait 1");
+        Assert.True(highestAfterWin < 45, $"{highestAfterWin}: the arm lowers once, without going back to the mouth");
         Assert.Equal(DischargedGameScenes.SceneName.DrinkingGame, Game.State.lastPlayerLocation);
         Assert.Equal("05-Bar", Game.Scene);
     }
