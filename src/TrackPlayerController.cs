@@ -16,6 +16,7 @@ public class TrackPlayerController : MonoBehaviour
     Animator anim;
     Rigidbody2D rigid;
     bool isRunning;
+    bool recruitersListenScheduled;
 
     float maxAnimationRunningSpeed = 1.5f;
     float maxMovementForce = 125f; 
@@ -94,13 +95,13 @@ public class TrackPlayerController : MonoBehaviour
             }
         }
         // Crossed the Finish Line
-        else if (trackSceneManager.CURRENTSTATE == TrackSceneManager.TrackSceneState.FINISH)
+        else if (trackSceneManager.CURRENTSTATE == TrackSceneManager.TrackSceneState.FINISH && !recruitersListenScheduled)
         {
-            // This branch runs every frame while in FINISH, so each frame schedules another listen
-            // call 3 s later.
+            // Runs once on FINISH, scheduling the listen call 3 s later.
             anim.SetFloat("PlayerSpeed", .24f);
             ExitRunAnimation();
             Invoke("RecruitersListenAnimation", 3f);
+            recruitersListenScheduled = true;
         }
     }
 

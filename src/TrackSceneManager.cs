@@ -29,6 +29,7 @@ public class TrackSceneManager : MonoBehaviour
     }
 
     public TrackSceneState CURRENTSTATE;
+    bool bannerRemovalScheduled;
 
     // Start is called before the first frame update
     void Start()
@@ -63,9 +64,10 @@ public class TrackSceneManager : MonoBehaviour
             CURRENTSTATE = TrackSceneManager.TrackSceneState.GO;
             Invoke("HideBubble", 1.5f);
         }
-        // Runs every frame while in FINISH, scheduling another RemoveBanner each time.
-        if (CURRENTSTATE == TrackSceneState.FINISH) {
+        // Schedules RemoveBanner once on FINISH.
+        if (CURRENTSTATE == TrackSceneState.FINISH && !bannerRemovalScheduled) {
             Invoke("RemoveBanner", .75f);
+            bannerRemovalScheduled = true;
         }
     }
 

@@ -19,6 +19,9 @@ public class TrackTests
         Assert.True(Game.Time < 15, "the finish line, not the race timer, ended the race");
 
         Game.Run("wait 8");
+        Animator recruiter = Game.Get<Animator>("RightRecruiter");
+        Assert.True(recruiter.GetCurrentAnimatorStateInfo(0).IsName("Recruiting"));
+        Assert.False(recruiter.GetBool("startRecruiting"), "the cutscene is started once, not again every frame");
         Assert.NotNull(GameObject.Find("ClipboardPaper"));
         Assert.Null(GameObject.Find("FinishBanner"));
         Game.Run("wait 12");
