@@ -25,22 +25,19 @@ public class CloudManager : MonoBehaviour
     /// </summary>
     void MakeCloud()
     {
-        GameObject smallGO = null;
-        smallGO = smallPool.Create(new Vector3(Random.Range(20, 25), CloudSpawnPosition.position.y - 1.55f, 0));
+        GameObject smallGO = smallPool.Create(new Vector3(Random.Range(20, 25), CloudSpawnPosition.position.y - 1.55f, 0));
         if (smallGO != null)
         {
             clouds.Add(smallGO);
         }
 
-        GameObject mediumGO = null;
-        mediumGO = mediumPool.Create(new Vector3(Random.Range(50, 55), CloudSpawnPosition.position.y, 0));
+        GameObject mediumGO = mediumPool.Create(new Vector3(Random.Range(50, 55), CloudSpawnPosition.position.y, 0));
         if (mediumGO != null)
         {
             clouds.Add(mediumGO);
         }
 
-        GameObject largeGO = null;
-        largeGO = largePool.Create(new Vector3(Random.Range(80, 85), CloudSpawnPosition.position.y - .45f, 0));
+        GameObject largeGO = largePool.Create(new Vector3(Random.Range(80, 85), CloudSpawnPosition.position.y - .45f, 0));
         if (largeGO != null)
         {
             clouds.Add(largeGO);

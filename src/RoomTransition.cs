@@ -152,9 +152,8 @@ public class RoomTransition : MonoBehaviour
 
         playerController.PlayMoveAnimation();
         float elapsedTime = 0;
-        float duration = moveDuration;
         // While we haven't reached our time limit, create a linear interpolation from our room transition
-        while (elapsedTime < duration)
+        while (elapsedTime < moveDuration)
         {
             // Time is added before the lerp, so the last frame may overshoot. Vector3.Lerp clamps
             // t to 1.
