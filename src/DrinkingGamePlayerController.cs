@@ -101,7 +101,7 @@ public class DrinkingGamePlayerController : MonoBehaviour
     {
         if (context.performed && controlsEnabled)
         {
-            float rotationMultiplier =  (1 - Math.Min(timeSinceLastInteract, 0.95f)) / 1f;
+            float rotationMultiplier = 1 - Math.Min(timeSinceLastInteract, 0.95f);
             armRotationProgress = Math.Max(0, armRotationProgress - (0.1f * rotationMultiplier));
             timeSinceLastInteract = 0;
         }

@@ -54,10 +54,10 @@ public class TrackPlayerController : MonoBehaviour
         if (context.performed && trackSceneManager.CURRENTSTATE == TrackSceneManager.TrackSceneState.GO)
         {
             EnterRunAnimation();
-            float Magnitude = (1 - Math.Min(timeSinceLastInteract, 1)) / 1;
-            rigid.AddForce(transform.right * maxMovementForce * Magnitude);
+            float magnitude = 1 - Math.Min(timeSinceLastInteract, 1);
+            rigid.AddForce(transform.right * maxMovementForce * magnitude);
             timeSinceLastInteract = 0f;
-        };
+        }
     }
 
     // Update is called once per frame
