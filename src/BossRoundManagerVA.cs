@@ -160,11 +160,11 @@ public class BossRoundManagerVA : MonoBehaviour
         DisplayOrders();
 
         if (theCurrentRound == CurrentRound.Signature)
-            BossSpeaking.SetInteger("Round", 1);
+            BossSpeaking.SetInteger("Round", (int)CurrentRound.Signature);
         if (theCurrentRound == CurrentRound.Stamp)
-            BossSpeaking.SetInteger("Round", 2);
+            BossSpeaking.SetInteger("Round", (int)CurrentRound.Stamp);
         if (theCurrentRound == CurrentRound.Folder)
-            BossSpeaking.SetInteger("Round", 3);
+            BossSpeaking.SetInteger("Round", (int)CurrentRound.Folder);
 
         // Done ends with control locked and no workers reassigned.
         if (theCurrentRound == CurrentRound.Done)
