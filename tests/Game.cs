@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Runs a job as the example does: its scenes, the stand-in's frames and typed commands.</summary>
+/// <summary>Runs the game as the example does: its scenes, the stand-in's frames and typed commands.</summary>
 static class Game
 {
     public static void Start(System.Collections.Generic.IEnumerable<string> args) => Start(args.ToArray());
